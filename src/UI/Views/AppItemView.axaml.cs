@@ -1,6 +1,5 @@
 using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
-using DradaVex.Converters;
 
 namespace DradaVex.UI.Views;
 
